@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Everplay_Replay : MonoBehaviour {
+	void OnClick(){
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Everyplay_Share : MonoBehaviour {
+	
+	void OnClick(){
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+
+
+public class GO_Hit : MonoBehaviour {
+	
+	public bool count;
+	UILabel label;
+	
+	void Awake(){
+		label= GetComponent<UILabel>();
+		
+		int totalDist = Mathf.FloorToInt(LevelManager.Instance.driftPoint);
+		
+		// count chooses the animated counter over plain text. The value is floored.
+		if(count)
+		GameManager.Instance.Counter( label, totalDist, "HIT", null);
+		else{
+			label.text = totalDist.ToString() + " HIT";
+		}
+		
+	}
+}
