@@ -74,7 +74,7 @@ public Transform target;
 		{
 			lastPos = target.position;
 			wantedRotationAngle = target.eulerAngles.y;
-			currentVelocity = target.forward*2;
+			this.currentVelocity = target.forward*2;
 			reset = false;
 		}
 

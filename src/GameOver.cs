@@ -192,6 +192,17 @@ public partial class GameOver : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Pays this run's money into the stored total and keeps it.
+	/// </summary>
+	void SaveMoney ()
+	{
+		levelMoney	= (long) moneys;
+		allMoney	= long.Parse (GameManager.userinfo ["mni"]) + levelMoney;
+		GameManager.UpdateUserInfo ("mni", allMoney.ToString ());
+		SyncManager.Instance.SyncUser (AfterSync.None);
+	}
+
 	void ShowTitle () 
 	{
 		hiScoreTitle.SetActive (true);

@@ -39,6 +39,14 @@ public class Radar : MonoBehaviour
 	void Start () 
 	{
 		DrawBlip ( "car", GameObject.FindGameObjectWithTag("Player").transform );
+		// The arrow's blip moves each time the arena moves the arrow.
+		if ( ArenaManager.Instance )
+			EventDelegate.Add ( ArenaManager.Instance.onChange, DrawArrow );
+	}
+
+	void DrawArrow ()
+	{
+		DrawBlip ( "arrow", ArenaManager.Instance.arrow );
 	}
 	
 	public void DrawBlip ( string	obj, Transform go ) 

@@ -62,6 +62,14 @@ public class CarCameras : MonoBehaviour
 public class CarCheckpointTime : MonoBehaviour
 {
 	public float time;
+
+	void OnTriggerEnter(Collider obj)
+	{
+		if(obj.gameObject.tag == "Car")
+		{
+			LevelManager.Instance.CheckpointPassed(time);
+		}
+	}
 }
 
 

@@ -1,0 +1,11 @@
+public enum GameMode { Survival, TimeTrial, Arena, HillRace }
+
+public enum LevelState { Idle, ReadyToStart, GameStart, Paused, Timeout, Finished, Aborted, GameOver }
+
+public enum Control { OnScreen, Gyro, GyroManual }
+
+public enum ScoreType { Distance, TrialTime, Drift }
+
+public enum AfterSync { None }
+
+public enum CarName { Rally }
