@@ -198,6 +198,7 @@ namespace UnityEngine
 				invokes.Remove(p);
 				if (p.owner) p.owner.Call(p.method);
 			}
+			coroutines.RemoveAll(c => !c.owner);
 			foreach (Coroutine c in coroutines.Where(c => c.wakeAt <= time + 1e-6).ToList())
 				if (coroutines.Contains(c) && c.lastFrame != frameCount) c.Step();
 			Run("LateUpdate");
