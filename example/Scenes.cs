@@ -221,6 +221,7 @@ public class LevelScene : Scene
 		carCameras.FixedCameras = new[] { Add<Camera>(Child(cameras, "Fixed1")), Add<Camera>(Child(cameras, "Fixed2")) };
 		carCameras.DriverFront = car.GetComponent<CarControl>().driverFrontPivot;
 		carCameras.showFixedCams = true;
+		carCameras.startupFixedCam = carCameras.FixedCameras.Length;
 
 		BuildUI(mode, radarMarker.transform);
 
