@@ -32,7 +32,7 @@ public abstract class SceneTest : IDisposable
 	{
 		Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
 		Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-		Directory.Delete(Application.persistentDataPath, true);
+		if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
 		Assert.Equal(string.Empty, errors.ToString());
 	}
 
