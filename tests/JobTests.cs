@@ -169,9 +169,7 @@ public class JobTests : SceneTest
 		var s = Race(GameMode.Survival);
 		Press(s.gas, true);
 		Play(3);
-		Press(s.right, true);
-		Press(s.handBrake, true);
-		Play(0.5f);
+		StartDrift(s, 0.5f);
 		Assert.True(LevelManager.Instance.isDrifting);
 		float hits = LevelManager.Instance.hits;
 		Assert.True(hits > 0 && hits % 10 == 0);
@@ -315,7 +313,7 @@ public class JobTests : SceneTest
 		Analytics.Instance.TrackScreen("Menu");
 		Analytics.Instance.TrackEvent("FB Login", "Tap");
 		string[] hits = log.ToString().Split('\n').Where(l => l.StartsWith("GA UA-0 Rally")).Select(l => l.Substring(l.IndexOf(": ") + 2).Trim()).ToArray();
-		Assert.Equal(new[] { "session start", "appview Menu", "session end", "session start", "event FB Login /  / Tap / 0", "session end" }, hits);
+		Assert.Equal(new[] { "session start", "appview Menu", "session end", "session start", "event FB Login / Tap /  / 0", "session end" }, hits);
 		Analytics first = Analytics.Instance;
 		new MenuScene();
 		Assert.Same(first, Analytics.Instance);

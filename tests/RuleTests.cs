@@ -43,9 +43,7 @@ public class RuleTests : SceneTest
 
 	static void Drift (LevelScene s, float seconds)
 	{
-		Press(s.right, true);
-		Press(s.handBrake, true);
-		Play(seconds);
+		StartDrift(s, seconds);
 		Press(s.handBrake, false);
 		Press(s.right, false);
 		Play(1.2f);
@@ -74,9 +72,7 @@ public class RuleTests : SceneTest
 		var s = Race(GameMode.Survival);
 		Press(s.gas, true);
 		Play(3);
-		Press(s.right, true);
-		Press(s.handBrake, true);
-		Play(0.5f);
+		StartDrift(s, 0.5f);
 		s.car.SendMessage("OnCollisionEnter", new Collision { gameObject = s.offroad });
 		Assert.Equal("DRIFT FAILED", s.hitText.text);
 		Assert.Equal(0, LevelManager.Instance.hits);

@@ -48,6 +48,13 @@ public abstract class SceneTest : IDisposable
 	}
 
 	protected static void Press (GameObject button, bool pressed) { button.SendMessage("OnPress", pressed); }
+	protected static void StartDrift (LevelScene s, float seconds)
+	{
+		Press(s.right, true);
+		Press(s.handBrake, true);
+		Play(seconds);
+	}
+
 	protected static void Click (GameObject button) { button.SendMessage("OnClick"); }
 	protected static void Enter (GameObject trigger, LevelScene s) { trigger.SendMessage("OnTriggerEnter", s.carBody.GetComponent<Collider>()); }
 

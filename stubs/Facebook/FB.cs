@@ -48,7 +48,7 @@ public static class FB
 
 	public static void Feed (string toId, string link, string linkName, string linkCaption, string linkDescription, string picture, string mediaSource, string actionName, string actionLink, string reference, Dictionary<string, string[]> properties, FacebookDelegate callback)
 	{
-		callback(new FBResult { Error = IsLoggedIn ? null : "not signed in", Text = IsLoggedIn ? "{\"id\":\"1\"}" : null });
+		callback(new FBResult { Error = IsLoggedIn ? null : "not signed in" });
 	}
 }
 

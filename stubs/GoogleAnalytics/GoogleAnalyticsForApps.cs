@@ -16,5 +16,5 @@ public class GoogleAnalyticsForApps
 
 	public void TrackSession (bool start) { Hit(start ? "session start" : "session end"); }
 	public void TrackAppview (string screen) { Hit("appview " + screen); }
-	public void TrackEvent (string category, string action, string label, int value) { Hit("event " + category + " / " + action + " / " + label + " / " + value); }
+	public void TrackEvent (string category, string label, string action, int value) { Hit("event " + category + " / " + action + " / " + label + " / " + value); }
 }
