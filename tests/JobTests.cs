@@ -39,6 +39,7 @@ public class JobTests : SceneTest
 		Assert.Equal("89", s.mph.text);
 		Assert.Equal("5", s.gear.text);
 		Assert.NotEqual("00000000", string.Concat(s.odometer.Select(l => l.text)));
+		Assert.Equal(s.car.transform.position.z, LevelManager.Instance.playerRadarObj.position.z, 3);
 		Press(s.gas, false);
 		Press(s.brake, true);
 		Play(0.1f);
@@ -69,6 +70,10 @@ public class JobTests : SceneTest
 		s.carCameras.Next();
 		Assert.DoesNotContain(s.carCameras.FixedCameras, c => c.enabled);
 		Assert.False(s.carCameras.mirror.gameObject.activeSelf);
+		Assert.True(s.finishCamera.GetComponent<FinishCamera>().enabled);
+		Click(s.cancelRevive);
+		Play(0.1f);
+		Assert.False(s.finishCamera.GetComponent<FinishCamera>().enabled);
 	}
 
 	[Fact]
