@@ -84,7 +84,7 @@ public class Scene
 
 public class MenuScene : Scene
 {
-	public GameObject login, logout, FBObj, message, adOverlay, FBLoading, houseAd, moreApps, share;
+	public GameObject login, logout, FBObj, message, adOverlay, houseAd, moreApps, share;
 	public UIToggle sound;
 	public UISlider volume;
 	public UILabel driverName;
@@ -108,7 +108,7 @@ public class MenuScene : Scene
 		Add<FBPicture>(FBObj);
 		message = Label(ui, "Message").gameObject;
 		adOverlay = Child(ui, "AdOverlay", false);
-		FBLoading = Child(ui, "FBLoading", false);
+		GameObject FBLoading = Child(ui, "FBLoading", false);
 		login = Button<FBLogin>(ui, "Login").gameObject;
 		logout = Button<FBLogout>(ui, "Logout", false).gameObject;
 		uis.FBObj = FBObj;
@@ -151,23 +151,23 @@ public class MenuScene : Scene
 
 public class LevelScene : Scene
 {
-	public GameObject car, carBody, offroad, checkpoint, gas, brake, handBrake, left, right;
+	public GameObject car, carBody, offroad, checkpoint, gas, brake, handBrake, right;
 	public GameObject switchCamera, pause, options, closeOptions, resume, tapToPlay;
 	public GameObject reviveButton, cancelRevive, reviveCounter, reviveGo, tryAgain, restart, toMenu, connect, shareRecord;
 	public GameObject counterPanel, goBanner, intro, radar, pauseWindow, optionsWindow, blackOverlay;
-	public GameObject reviveWindow, gameOverWindow, loadingWindow, ingamePanel, hiScoreTitle, record, result, scoreList, drawPath;
+	public GameObject reviveWindow, gameOverWindow, ingamePanel, hiScoreTitle, record, result, scoreList, drawPath;
 	public GameObject[] lights = new GameObject[3];
 	public UILabel mph, gear, timer, timeText, hitText, laps, best, goals, arenaHits, price, loading;
 	public UILabel goDistance, goHit, goGoals, goMoney, goTrialTime, shareLabel, reviveCount;
 	public UILabel[] odometer = new UILabel[8];
 	public UIToggle sound;
 	public UISlider volume;
-	public Transform arrow, carBlip, targetBlip, mainCamera, finishCamera;
+	public Transform arrow, targetBlip, mainCamera, finishCamera;
 	public Transform[] spawnPoints;
 	public CarCameras carCameras;
-	public CarVisuals visuals;
 	public MeshRenderer body;
 	public CarExhaust exhaust;
+	CarVisuals visuals;
 
 	/// <summary>Level 1 is survival, 2 arena, 3 the time trial.</summary>
 	public LevelScene (GameMode mode, Control ctrl = Control.OnScreen, bool saveGhost = true, float startSeconds = 30)
@@ -294,7 +294,7 @@ public class LevelScene : Scene
 	{
 		GameObject ui = Root("UI");
 		LevelUIs uis = Add<LevelUIs>(ui);
-		loadingWindow = uis.loadingWindow = Child(ui, "Loading", false);
+		uis.loadingWindow = Child(ui, "Loading", false);
 		blackOverlay = uis.blackOverlay = Child(ui, "BlackOverlay", false);
 		ingamePanel = uis.ingamePanel = Child(ui, "InGame");
 
@@ -361,7 +361,7 @@ public class LevelScene : Scene
 		Add<Brake>(brake);
 		handBrake = Child(ingamePanel, "HandBrake");
 		Add<HandBrake>(handBrake);
-		left = Child(ingamePanel, "Left");
+		GameObject left = Child(ingamePanel, "Left");
 		Add<Arrows>(left).arrow = Arrows.ArrowType.Left;
 		right = Child(ingamePanel, "Right");
 		Add<Arrows>(right).arrow = Arrows.ArrowType.Right;
@@ -396,7 +396,7 @@ public class LevelScene : Scene
 
 		radar = uis.radar = Child(ui, "Radar");
 		Radar radarScript = Add<Radar>(radar);
-		radarScript.carBlip = carBlip = Child(radar, "CarBlip").transform;
+		radarScript.carBlip = Child(radar, "CarBlip").transform;
 		radarScript.targetBlip = targetBlip = Child(radar, "TargetBlip").transform;
 		radarScript.centerObject = radarCenter;
 

@@ -58,7 +58,7 @@ public class JobTests : SceneTest
 		Click(s.switchCamera);
 		Play(0.1f);
 		Assert.Equal(1, CameraControl.Instance.currentCamInd);
-		Assert.Equal(s.car.GetComponent<CarControl>().windowPivot.position.ToString(), s.mainCamera.position.ToString());
+		Near(s.car.GetComponent<CarControl>().windowPivot.position, s.mainCamera.position);
 		Click(s.switchCamera);
 		Click(s.switchCamera);
 		Assert.Equal(0, CameraControl.Instance.currentCamInd);
@@ -120,16 +120,16 @@ public class JobTests : SceneTest
 	public void ArenaArrowsGiveTimeAndGoals ()
 	{
 		var s = Race(GameMode.Arena);
-		Assert.Equal(new Vector3(0, 0, 40).ToString(), s.arrow.position.ToString());
+		Near(new Vector3(0, 0, 40), s.arrow.position);
 		Enter(s.arrow.gameObject, s);
 		Play(0.1f);
 		Assert.Equal("+ 5", s.timeText.text);
-		Assert.NotEqual(Vector3.zero.ToString(), s.targetBlip.localPosition.ToString());
+		Assert.NotEqual(0, s.targetBlip.localPosition.sqrMagnitude);
 		Enter(s.arrow.gameObject, s);
 		Play(0.1f);
 		Assert.Equal("+ 10", s.timeText.text);
 		Assert.Equal("GOALS: 2", s.goals.text);
-		Assert.Equal(s.spawnPoints[1].position.ToString(), s.arrow.position.ToString());
+		Near(s.spawnPoints[1].position, s.arrow.position);
 	}
 
 	[Fact]
@@ -331,7 +331,7 @@ public class JobTests : SceneTest
 		s.driver.ShowDriver("ayla", null, s.driverTarget);
 		Play(0.1f);
 		Assert.Equal("AYLA", s.driverName.text);
-		Assert.Equal(s.driverTarget.position.ToString(), s.driver.transform.position.ToString());
+		Near(s.driverTarget.position, s.driver.transform.position);
 	}
 
 	[Fact]

@@ -34,10 +34,10 @@ public class RuleTests : SceneTest
 		{
 			Enter(s.arrow.gameObject, s);
 			shown.Add(s.timeText.text);
-			if (i == 3) Assert.Equal(s.spawnPoints[1].position.ToString(), s.arrow.position.ToString());
+			if (i == 3) Near(s.spawnPoints[1].position, s.arrow.position);
 		}
 		Assert.Equal(new[] { "+ 5", "+ 10", "+ 10", "+ 10", "+ 10", "+ 15" }, shown);
-		Assert.Equal(s.spawnPoints[2].position.ToString(), s.arrow.position.ToString());
+		Near(s.spawnPoints[2].position, s.arrow.position);
 		Assert.Equal(30 + 5 + 40 + 15, LevelManager.Instance.time, 0);
 	}
 
@@ -234,7 +234,7 @@ public class RuleTests : SceneTest
 		Play(0.1f);
 		Assert.Equal(2, CameraControl.Instance.currentCamInd);
 		Assert.True(s.mainCamera.GetComponent<CamFixPos>().enabled);
-		Assert.Equal(s.car.GetComponent<CarControl>().driverFrontPivot.position.ToString(), s.mainCamera.position.ToString());
+		Near(s.car.GetComponent<CarControl>().driverFrontPivot.position, s.mainCamera.position);
 	}
 
 	[Fact]

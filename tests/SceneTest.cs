@@ -47,6 +47,11 @@ public abstract class SceneTest : IDisposable
 		return s;
 	}
 
+	protected static void Near (Vector3 expected, Vector3 actual)
+	{
+		Assert.InRange((expected - actual).magnitude, 0, 0.001f);
+	}
+
 	protected static void Press (GameObject button, bool pressed) { button.SendMessage("OnPress", pressed); }
 	protected static void StartDrift (LevelScene s, float seconds)
 	{

@@ -15,7 +15,7 @@ public class CarControl : MonoBehaviour
 	public bool brakePressed;
 	public int gearInput = 1;
 
-	public float acceleration = 8, braking = 15, maxSpeed = 40, maxReverse = 8, turnRate = 2, maxSteerAngle = 30;
+	const float acceleration = 8, braking = 15, maxSpeed = 40, maxReverse = 8, turnRate = 2, maxSteerAngle = 30;
 
 	public float getSteerL () { return steerInput * maxSteerAngle; }
 	public float getSteerR () { return steerInput * maxSteerAngle; }
@@ -60,7 +60,7 @@ public class CarControl : MonoBehaviour
 public class CarWheel : MonoBehaviour
 {
 	public float motorInput, brakeInput;
-	public float forwardPeakSlip = 1.5f, forwardMaxSlip = 4;
+	const float forwardPeakSlip = 1.5f, forwardMaxSlip = 4;
 
 	public WheelCollider getWheelCollider () { return GetComponent<WheelCollider>(); }
 	public float getForwardPeakSlip () { return forwardPeakSlip; }
