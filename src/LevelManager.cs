@@ -110,6 +110,8 @@ public class LevelManager : MonoBehaviour {
 		time = startTime;
 		timedOut = false;
 		LevelUIs.Instance.intro.SetActive(true);
+		// Set after the intro reads Timeout for its revive branch; play waits on TapToPlay.
+		gameState = LevelState.Idle;
 	}
 
 	public void OpenGameOverPanel ()

@@ -202,6 +202,12 @@ public class JobTests : SceneTest
 		Assert.True(s.tapToPlay.activeInHierarchy);
 		Click(s.tapToPlay);
 		Assert.False(s.intro.activeSelf);
+		Play(1.1f);
+		Assert.True(s.ingamePanel.activeSelf);
+		Assert.False(s.reviveWindow.activeSelf);
+		Assert.Equal("1", s.timer.text);
+		Play(2);
+		Assert.True(s.reviveWindow.activeSelf);
 	}
 
 	[Fact]
