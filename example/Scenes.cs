@@ -416,7 +416,7 @@ public class LevelScene : Scene
 	{
 		gameOverWindow = uis.gameOverWindow = Child(ui, "GameOverWindow", false);
 		GameOver gameOver = Add<GameOver>(gameOverWindow);
-		Add<UIPlaySound>(gameOverWindow).audioClip = new AudioClip();
+		Add<UIPlaySound>(gameOverWindow);
 
 		GameObject survival = Child(gameOverWindow, "Survival");
 		goDistance = Label(survival, "Distance");

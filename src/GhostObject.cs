@@ -8,7 +8,7 @@ public class GhostObject : MonoBehaviour {
 
 	bool recording, playing;
 	float timer;
-	List<Vector3> positions, rotations, wheelRot;
+	List<Vector3> positions, rotations;
 
 	public void Record ()
 	{
@@ -31,7 +31,6 @@ public class GhostObject : MonoBehaviour {
 	{
 		this.positions = positions;
 		this.rotations = rotations;
-		this.wheelRot = wheelRot;
 		transform.position = positions[0];
 		transform.eulerAngles = rotations[0];
 		timer = 0;

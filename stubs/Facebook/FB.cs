@@ -9,7 +9,7 @@ public delegate void FacebookDelegate (FBResult result);
 public delegate void InitDelegate ();
 public delegate void HideUnityDelegate (bool isUnityShown);
 
-public enum HttpMethod { GET, POST }
+public enum HttpMethod { GET }
 
 public class FBResult
 {

@@ -1,7 +1,6 @@
 // Plain stand-in for the game-services (sign-in and leaderboard) plug-in: signed out until the host
 // signs in; keeps the local player's best submitted score per type.
 using System.Collections.Generic;
-using System.Linq;
 
 public class GameServices
 {

@@ -76,9 +76,9 @@ public class UIFollowTarget : MonoBehaviour
 public class UIPlaySound : MonoBehaviour
 {
 	public AudioClip audioClip;
-	public bool isPlaying;
 
-	public void Play () { isPlaying = audioClip != null && NGUITools.soundVolume > 0.01f; }
+	/// <summary>Nothing is heard here.</summary>
+	public void Play () {}
 }
 
 public class EventDelegate

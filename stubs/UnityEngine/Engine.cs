@@ -50,9 +50,8 @@ namespace UnityEngine
 	public class Material
 	{
 		public Dictionary<string, float> floats = new Dictionary<string, float>();
-		public Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 		public void SetFloat (string name, float value) { floats[name] = value; }
-		public void SetTexture (string name, Texture value) { textures[name] = value; }
+		public void SetTexture (string name, Texture value) {}
 	}
 
 	public class MeshRenderer : Component { public Material material = new Material(); }
