@@ -105,9 +105,9 @@ public partial class GameOver : MonoBehaviour
 			// 4500.
 			moneys = LevelManager.Instance.finishLapCount * 1000;
 
-			// A stored 0 means no trial time yet, so any result replaces it; otherwise only a
-			// positive, faster time wins.
-			if (highTrial == 0 || (levelTrial > 0 && levelTrial < highTrial)) 
+			// Only a finished lap counts: a stored 0 means no trial time yet, so it replaces that;
+			// otherwise only a faster time wins.
+			if (levelTrial > 0 && (highTrial == 0 || levelTrial < highTrial)) 
 			{
 				highTrial			= levelTrial;
 				isHighScore 		= true;

@@ -133,7 +133,12 @@ public class RuleTests : SceneTest
 	[Fact]
 	public void TimeTrialPaysPerLapAndMoreForARecord ()
 	{
-		var s = GameOver(GameMode.TimeTrial, r => { for (int i = 0; i < 4; i++) { Enter(r.checkpoint, r); Play(1); } });
+		var s = GameOver(GameMode.TimeTrial, r => LevelManager.Instance.OpenGameOverPanel());
+		Assert.Equal("3000", s.goMoney.text);
+		Assert.False(s.hiScoreTitle.activeSelf);
+
+		EngineLoop.DropAll();
+		s = GameOver(GameMode.TimeTrial, r => { for (int i = 0; i < 4; i++) { Enter(r.checkpoint, r); Play(1); } });
 		Assert.Equal("4500", s.goMoney.text);
 		Assert.Equal(LevelManager.Instance.bestTrialTime.ToString(), Saved("trs"));
 		Assert.Equal(Custom.FormatTime(LevelManager.Instance.bestTrialTime), s.goTrialTime.text);
@@ -143,7 +148,7 @@ public class RuleTests : SceneTest
 		s = GameOver(GameMode.TimeTrial, r => { for (int i = 0; i < 4; i++) { Enter(r.checkpoint, r); Play(2); } });
 		Assert.Equal("3000", s.goMoney.text);
 		Assert.False(s.hiScoreTitle.activeSelf);
-		Assert.Equal("7500", Saved("mni"));
+		Assert.Equal("10500", Saved("mni"));
 	}
 
 	[Fact]
