@@ -26,26 +26,29 @@ public class FBPicture : MonoBehaviour {
 	}
 	
 	
+	int pictureTried = 0;
 	void MyPictureCallback(FBResult result) {
 		
-        // On error the same request is sent again and this callback waits for it.
+        // On error the same request is sent again, until 50 failures in a row; the counter is
+        // zeroed on success.
         if(result.Error != null){
-			
+			pictureTried++;
 	        Debug.Log(result.Error);
 			
-			FB.API(Util.GetPictureURL("me", 128, 128), HttpMethod.GET, MyPictureCallback);
+			if(pictureTried< 50)
+				FB.API(Util.GetPictureURL("me", 128, 128), HttpMethod.GET, MyPictureCallback);
 			
 			return;
         }
 		 
+		pictureTried = 0;
 		try{
 			
 		GameManager.picture = result.Texture;
+		picture.mainTexture = GameManager.picture;
 		
 		MenuUIs.Instance.FBObj.SetActive(true);
 		MenuUIs.Instance.messageObj.SetActive(false);
-		
-		picture.mainTexture = GameManager.picture;
 		}
 		catch{}
 		

@@ -269,6 +269,10 @@ public class JobTests : SceneTest
 	{
 		FB.localUser["first_name"] = "Ayla";
 		var s = new MenuScene();
+		s.FBObj.SetActive(true);
+		Assert.Same(GameManager.Instance.defaultPicture, s.FBObj.GetComponent<UITexture>().mainTexture);
+		Assert.Equal(51, log.ToString().Split("not signed in").Length);
+		s.FBObj.SetActive(false);
 		Click(s.login);
 		Assert.Equal("Ayla", GameManager.userName);
 		Assert.NotNull(GameManager.picture);
