@@ -122,7 +122,7 @@ public class ArenaManager : MonoBehaviour {
 			{
 				// This is the fallback when no point is in range. It picks a spawn point
 				// regardless of distance.
-				Transform t = spawnPoints[Random.Range(0, spawnPoints.Count-1)];
+				Transform t = spawnPoints[Random.Range(0, spawnPoints.Count)];
 				
 				arrow.position = t.position;
 				Custom.DebugLog("bulamadim, rastgele secilen: "+ t.name);

@@ -1,4 +1,4 @@
-public enum GameMode { Survival, TimeTrial, Arena, HillRace }
+public enum GameMode { Survival, TimeTrial, Arena }
 
 public enum LevelState { Idle, ReadyToStart, GameStart, Paused, Timeout, Finished, Aborted, GameOver }
 

@@ -140,7 +140,7 @@ public class FBConnect : MonoBehaviour
 				InviteFriends.Instance.OpenInvite();
 			}
 			else if(process == AfterLogin.ShareGameScore){
-				GO_FBShareRecord.Instance.Share();
+				GO_FBShareRecord.Instance.OpenShare();
 			}
 			
 			

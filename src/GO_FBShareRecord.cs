@@ -52,9 +52,8 @@ public class GO_FBShareRecord : MonoBehaviour {
 		
 		var feedParams = new Dictionary<string, string>();
 		
-		// The text depends on the mode: metres, hits, or best trial time. Other modes leave it
-		// empty.
-		if(GameManager.Instance.gameMode == GameMode.HillRace){
+		// The text depends on the mode: metres, hits, or best trial time.
+		if(GameManager.Instance.gameMode == GameMode.Survival){
 			target = "My score is " + Mathf.FloorToInt(LevelManager.Instance.distance) + "M";
 		}
 		else if(GameManager.Instance.gameMode == GameMode.Arena){

@@ -27,6 +27,7 @@ public class CarCameras : MonoBehaviour
         // A startup index past the array's end starts in the follow view.
         if (m_currentFixedCam >= FixedCameras.Length) m_currentFixedCam = -1;
         for (int i = 0;	i < FixedCameras.Length; i++) FixedCameras[i].enabled = false;
+        if (m_currentFixedCam >= 0) FixedCameras[m_currentFixedCam].enabled = true && showFixedCams;
         if (DriverFront)
         {
             var fv = DriverFront.GetComponent<CamFreeView>();
