@@ -1,6 +1,0 @@
-using UnityEngine;
-
-public class Everplay_Replay : MonoBehaviour {
-	void OnClick(){
-	}
-}

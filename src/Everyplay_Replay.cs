@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Everyplay_Replay : MonoBehaviour {
+	void OnClick(){
+	}
+}
