@@ -39,13 +39,13 @@ public class GO_FBShareRecord : MonoBehaviour {
 		buttonLabel.text = "SHRNG..";
 		
 		string _store = "g";
-		string a = "Google Play";
+		string storeName = "Google Play";
 		
 		string link = "http://r.studio.example/shared/fbScore.php?s=" + _store;
 		string target =string.Empty;
 		string pic = "http://r.studio.example/shared/gameimg/4/fbShare.jpg";
 		
-		string customTitle =  "Get Rally Racer Drift from "+a;
+		string customTitle =  "Get Rally Racer Drift from "+storeName;
 		string customMsg = "I made a new record on Rally Racer Drift!"; 
 	
 		
@@ -66,11 +66,9 @@ public class GO_FBShareRecord : MonoBehaviour {
 		
 		string caption = link;
 		
-		FacebookDelegate Callback = ShareCallBack; 
-		
 		
 		// Feed takes positional arguments, so adding a value means keeping this order.
-		FB.Feed(string.Empty, caption, target, customTitle, customMsg, pic, string.Empty, string.Empty, link, string.Empty, null, Callback);
+		FB.Feed(string.Empty, caption, target, customTitle, customMsg, pic, string.Empty, string.Empty, link, string.Empty, null, ShareCallBack);
 			
 	}
 	

@@ -10,13 +10,13 @@ public class GO_Hit : MonoBehaviour {
 	void Awake(){
 		label= GetComponent<UILabel>();
 		
-		int totalDist = Mathf.FloorToInt(LevelManager.Instance.driftPoint);
+		int totalHits = Mathf.FloorToInt(LevelManager.Instance.driftPoint);
 		
 		// count chooses the animated counter over plain text. The value is floored.
 		if(count)
-		GameManager.Instance.Counter( label, totalDist, "HIT", null);
+		GameManager.Instance.Counter( label, totalHits, "HIT", null);
 		else{
-			label.text = totalDist.ToString() + " HIT";
+			label.text = totalHits.ToString() + " HIT";
 		}
 		
 	}
