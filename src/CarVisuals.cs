@@ -192,7 +192,6 @@ public class CarVisuals : MonoBehaviour
 
 
         bool isDrifting = false;
-        int driftCount = 0;
         foreach (var item in LevelManager.Instance.wheelDrifting)
         {
             if (item.Value) {

@@ -15,9 +15,7 @@ public class FinishCamera : MonoBehaviour {
 			
 			Vector3 carPos = LevelManager.Instance.m_Car.transform.position;
 			
-			Vector3  q1 = carPos;
-			
-			transform.LookAt(q1);
+			transform.LookAt(carPos);
 			
 			
 			

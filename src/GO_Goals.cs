@@ -8,7 +8,7 @@ public class GO_Goals : MonoBehaviour {
 		label= GetComponent<UILabel>();
 		
 		// Read once at Awake, so later changes do not show.
-		int totalGoals = Mathf.FloorToInt(LevelManager.Instance.passedArrows);
+		int totalGoals = LevelManager.Instance.passedArrows;
 		
 		label.text = totalGoals.ToString() + " GOALS";
 		

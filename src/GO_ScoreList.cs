@@ -37,15 +37,15 @@ public class GO_ScoreList : MonoBehaviour {
 			scorePlayer.transform.localScale = Vector3.one;
 			
 			// The row prefab needs children named Rank, Name and Score, each with a UILabel.
-			UILabel rankLabel = (UILabel) Custom.SearchHierarchyForBone(
+			UILabel rankLabel = Custom.SearchHierarchyForBone(
 				scorePlayer.transform, 
 				"Rank").GetComponent<UILabel>();
 			
-			UILabel nameLabel = (UILabel) Custom.SearchHierarchyForBone(
+			UILabel nameLabel = Custom.SearchHierarchyForBone(
 				scorePlayer.transform, 
 				"Name").GetComponent<UILabel>();
 		
-			UILabel scoreLabel = (UILabel) Custom.SearchHierarchyForBone(
+			UILabel scoreLabel = Custom.SearchHierarchyForBone(
 				scorePlayer.transform, 
 				"Score").GetComponent<UILabel>();
 		

@@ -151,7 +151,6 @@ public class HitText : MonoBehaviour
 			
 			if ( signs.Count > 0 && LevelManager.Instance.gameState != LevelState.GameOver ) 
 			{
-				int order = 0;
 				// Each pop-up takes two seconds, and they play one after another.
 				foreach ( GameObject s in signs ) 
 				{
@@ -162,7 +161,6 @@ public class HitText : MonoBehaviour
 					TweenAlpha.Begin 			( s, 0.8f, 0 );
 					yield return new WaitForSeconds( 1 );
 					s.transform.localPosition	= new Vector3 ( 0, -150, 0 );
-					order++;
 				}
 				signs.Clear ();		
 			}
