@@ -3,10 +3,6 @@ using UnityEngine;
 
 public partial class GameOver : MonoBehaviour
 {
-	/// <summary>
-	/// Collects the scores passed to ShowScores; it is cleared on every Awake and then replaced by
-	/// the received list itself, not a copy.
-	/// </summary>
 	public GameObject scoreList;
 	[SerializeField] private GameObject	survival;
 	[SerializeField] private GameObject	timeTrial;
@@ -14,6 +10,10 @@ public partial class GameOver : MonoBehaviour
 	[SerializeField] private GameObject shareButton;
 	[SerializeField] private UILabel loading;
 	[SerializeField] private GameObject hiScoreTitle;
+	/// <summary>
+	/// Collects the scores passed to ShowScores; it is cleared on every Awake and then replaced by
+	/// the received list itself, not a copy.
+	/// </summary>
 	[SerializeField] public List<Score> scoreInfo = new List<Score>();
 
 	public static GameOver Instance;

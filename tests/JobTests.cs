@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job in JOBS.md, started as the player or the engine starts it.
+/// One test for each job of the game, started as the player or the engine starts it.
 /// </summary>
 public class JobTests : SceneTest
 {
